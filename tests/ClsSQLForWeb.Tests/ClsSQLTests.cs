@@ -98,10 +98,13 @@ namespace ClsSQLForWeb.Tests
         [Fact]
         public void ReasontextFiguresPerGroup()
         {
-            Execute("delete from reasontext", "insert into reasontext(ReasonID,ReasonGroupID,ReasonText,Deleted) values (3,1,'a',0),(5,1,'b',0),(8,1,'c',0),(9,2,'d',0),(10,1,'e',1),(1,1,'f',1)");
+            Execute("delete from reasontext", "insert into reasontext(ReasonID,ReasonGroupID,ReasonText,Deleted) values (3,1,'a',0),(5,1,'b',0),(8,1,'c',0),(9,2,'d',0),(10,1,'e',1),(1,1,'f',1),(11,4,'g',1)");
             Assert.Equal(8, objSQL.SelectMaxReasonTextByGroupID(objCnn, 1));
             Assert.Equal(3, objSQL.SelectMinReasonTextByGroupID(objCnn, 1));
             Assert.Equal(3, objSQL.CountReasonTextByGroupID(objCnn, 1));
+            Assert.Equal(0, objSQL.SelectMaxReasonTextByGroupID(objCnn, 4));
+            Assert.Equal(0, objSQL.SelectMinReasonTextByGroupID(objCnn, 4));
+            Assert.Equal(0, objSQL.CountReasonTextByGroupID(objCnn, 4));
         }
 
         [Fact]

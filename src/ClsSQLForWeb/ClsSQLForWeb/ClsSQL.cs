@@ -290,7 +290,9 @@ namespace ClsSQLForWeb
             DataTable objTable;
             string strSQL = "select max(ReasonID)as MaxReasonID from reasontext where Deleted=0 and ReasonGroupID =" + Conversions.ToString(ReasonGroupID);
             objTable = this.objDB.List(strSQL, objCnn);
-            return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+            if (!Information.IsDBNull(objTable.Rows[0][0]))
+                return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+            return 0;
 
         }
 
@@ -305,7 +307,9 @@ namespace ClsSQLForWeb
             DataTable objTable;
             string strSQL = "select min(ReasonID)as MinReasonID from reasontext where Deleted=0 and ReasonGroupID =" + Conversions.ToString(ReasonGroupID);
             objTable = this.objDB.List(strSQL, objCnn);
-            return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+            if (!Information.IsDBNull(objTable.Rows[0][0]))
+                return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+            return 0;
         }
 
         /// <summary>
@@ -319,7 +323,9 @@ namespace ClsSQLForWeb
             DataTable objTable;
             string strSQL = "select count(ReasonID)as CountReasonID from reasontext where Deleted=0 and ReasonGroupID=" + Conversions.ToString(ReasonGroupID) + " group by ReasonGroupID";
             objTable = this.objDB.List(strSQL, objCnn);
-            return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+            if (objTable.Rows.Count > 0)
+                return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+            return 0;
         }
 
         /// <summary>
