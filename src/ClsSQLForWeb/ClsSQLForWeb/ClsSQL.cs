@@ -40,7 +40,7 @@ namespace ClsSQLForWeb
         /// <returns>The maximum value plus one, or 1 when there is none.</returns>
         public int SearchMaxID(OdbcConnection objCnn, string StrTable, string StrField, SelectMax SelectType, int ReasonGroupID)
         {
-            DataTable objTable = new DataTable();
+            DataTable objTable;
             string strSQL = " SELECT MAX(" + StrField + ") AS maxID FROM " + StrTable;
             switch (SelectType)
             {
@@ -53,7 +53,7 @@ namespace ClsSQLForWeb
             objTable = this.objDB.List(strSQL, objCnn);
 
             if (!Information.IsDBNull(objTable.Rows[0][0]))
-                return (int)Conversions.ToInteger(Operators.AddObject(objTable.Rows[0][0], 1));
+                return Conversions.ToInteger(Operators.AddObject(objTable.Rows[0][0], 1));
             return 1;
         }
 
@@ -191,7 +191,7 @@ namespace ClsSQLForWeb
         /// <param name="Ordering">The ordering.</param>
         /// <param name="strErr">The string error.</param>
         /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
-        public bool ReasontextInsert(System.Data.Odbc.OdbcConnection objCnn, int ReasonID, int ReasonGroupID, string Reasontext, int Ordering, ref string strErr)
+        public bool ReasontextInsert(OdbcConnection objCnn, int ReasonID, int ReasonGroupID, string Reasontext, int Ordering, ref string strErr)
         {
             bool functionReturnValue = false;
             string strSQL;
@@ -207,9 +207,8 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
 
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -240,9 +239,8 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
 
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -271,8 +269,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -291,7 +288,7 @@ namespace ClsSQLForWeb
             string strSQL = "select max(ReasonID)as MaxReasonID from reasontext where Deleted=0 and ReasonGroupID =" + Conversions.ToString(ReasonGroupID);
             objTable = this.objDB.List(strSQL, objCnn);
             if (!Information.IsDBNull(objTable.Rows[0][0]))
-                return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+                return Conversions.ToInteger(objTable.Rows[0][0]);
             return 0;
 
         }
@@ -308,7 +305,7 @@ namespace ClsSQLForWeb
             string strSQL = "select min(ReasonID)as MinReasonID from reasontext where Deleted=0 and ReasonGroupID =" + Conversions.ToString(ReasonGroupID);
             objTable = this.objDB.List(strSQL, objCnn);
             if (!Information.IsDBNull(objTable.Rows[0][0]))
-                return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+                return Conversions.ToInteger(objTable.Rows[0][0]);
             return 0;
         }
 
@@ -324,7 +321,7 @@ namespace ClsSQLForWeb
             string strSQL = "select count(ReasonID)as CountReasonID from reasontext where Deleted=0 and ReasonGroupID=" + Conversions.ToString(ReasonGroupID) + " group by ReasonGroupID";
             objTable = this.objDB.List(strSQL, objCnn);
             if (objTable.Rows.Count > 0)
-                return (int)Conversions.ToInteger(objTable.Rows[0][0]);
+                return Conversions.ToInteger(objTable.Rows[0][0]);
             return 0;
         }
 
@@ -349,8 +346,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -368,12 +364,12 @@ namespace ClsSQLForWeb
         /// <returns>The maximum value plus one, or 1 when there is none.</returns>
         public int SelectMaxID(OdbcConnection objCnn, string StrTable, string StrField)
         {
-            DataTable objTable = new DataTable();
+            DataTable objTable;
             string strSQL = " SELECT MAX(" + StrField + ") AS maxID FROM " + StrTable;
 
             objTable = this.objDB.List(strSQL, objCnn);
             if (!Information.IsDBNull(objTable.Rows[0][0]))
-                return (int)Conversions.ToInteger(Operators.AddObject(objTable.Rows[0][0], 1));
+                return Conversions.ToInteger(Operators.AddObject(objTable.Rows[0][0], 1));
             return 1;
         }
 
@@ -449,8 +445,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -478,7 +473,6 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -510,8 +504,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -536,7 +529,6 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
 
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
@@ -567,7 +559,6 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
 
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
@@ -595,7 +586,6 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -723,8 +713,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -752,8 +741,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
@@ -782,8 +770,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
 
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
@@ -832,8 +819,7 @@ namespace ClsSQLForWeb
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
-                strErr = e.ToString();
+                strErr = ex.ToString();
                 functionReturnValue = false;
                 ProjectData.ClearProjectError();
             }
