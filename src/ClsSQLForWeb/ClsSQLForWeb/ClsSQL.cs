@@ -158,7 +158,7 @@ namespace ClsSQLForWeb
         }
 
         /// <summary>
-        /// Class Reasontextrs(List By ID)
+        /// Class ReasontextByID(List By ID)
         /// </summary>
         /// <param name="objcnn">The objcnn.</param>
         /// <param name="ReasonID">The reason identifier.</param>
@@ -170,7 +170,7 @@ namespace ClsSQLForWeb
         }
 
         /// <summary>
-        /// Class Reasontextrss(List By GroupID)
+        /// Class ReasontextByGroupID(List By GroupID)
         /// </summary>
         /// <param name="objCnn">The object CNN.</param>
         /// <param name="ReasonGroupID">The reason group identifier.</param>
@@ -182,7 +182,7 @@ namespace ClsSQLForWeb
         }
 
         /// <summary>
-        /// Class Reasontextrso(Function insert)
+        /// Class ReasontextInsert(Function insert)
         /// </summary>
         /// <param name="objCnn">The object CNN.</param>
         /// <param name="ReasonID">The reason identifier.</param>
@@ -216,7 +216,7 @@ namespace ClsSQLForWeb
         }
 
         /// <summary>
-        /// Class Reasontextuss(Function update)
+        /// Class ReasontextUpdate(Function update)
         /// </summary>
         /// <param name="objCnn">The object CNN.</param>
         /// <param name="ReasonID">The reason identifier.</param>
@@ -249,7 +249,7 @@ namespace ClsSQLForWeb
         }
 
         /// <summary>
-        /// Class Reasontextdss(Function delete)
+        /// Class ReasontextDelete(Function delete)
         /// </summary>
         /// <param name="objCnn">The object CNN.</param>
         /// <param name="ReasonID">The reason identifier.</param>
@@ -637,7 +637,7 @@ namespace ClsSQLForWeb
 
 
         /// <summary>
-        /// Search all expensematerial by PMGroupld
+        /// Search all expensematerial by PMGroupID
         /// </summary>
         /// <param name="objCnn">The object CNN.</param>
         /// <param name="PMGroupID">The pmgroup identifier.</param>
@@ -649,7 +649,7 @@ namespace ClsSQLForWeb
         }
 
         /// <summary>
-        /// Search all expenseproduct by PMGroupld
+        /// Search all expenseproduct by PMGroupID
         /// </summary>
         /// <param name="objCnn">The object CNN.</param>
         /// <param name="PMGroupID">The pmgroup identifier.</param>
